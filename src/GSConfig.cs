@@ -10,6 +10,10 @@ public class GSConfig : MonoBehaviour
 	/// </summary>
 	public static bool isSignG = false;
 
+	void Awake () {
+		BribeviaReadXML.authenticationSucceededEvent += authenticationSucceededEvent;
+	}
+
 	void Update () {
 		
 	}

@@ -183,6 +183,7 @@ public class Store : MonoBehaviour
 		}
 		if(mgames.GetScreenRect().Contains(position)&&!mgamesclicked)
 		{
+			WebViewTest.mee.myStart();
 		}
 	}
 	
