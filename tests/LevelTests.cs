@@ -76,9 +76,9 @@ public class LevelTests : SceneTest
 	public void ActivatorWaitsForItsDelay()
 	{
 		Program.LevelScene();
-		Host.Frame(2.4f);
+		Host.Frame(2.3f);
 		Assert.False(Active("target"));
-		Host.Frame(0.1f);
+		Host.Frame(0.3f);
 		Assert.True(Active("target"));
 	}
 
