@@ -61,7 +61,8 @@ namespace UnityEngine
 
 		internal static void Wake(GameObject g)
 		{
-			foreach (var b in g.components.OfType<MonoBehaviour>().Where(b => !b.awoken && g.activeInHierarchy).ToList()) { b.awoken = true; Call(b, "Awake"); }
+			if (!g.activeInHierarchy) return;
+			foreach (var b in g.components.OfType<MonoBehaviour>().Where(b => !b.awoken).ToList()) { b.awoken = true; Call(b, "Awake"); }
 			foreach (var child in g.transform.children.ToList()) Wake(child.gameObject);
 		}
 
