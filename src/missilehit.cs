@@ -13,6 +13,7 @@ public class missilehit : MonoBehaviour {
     public AudioClip blast;
 
     private int i;
+    private Transform arrowshow;
 
     private void Start () {
        
@@ -23,7 +24,8 @@ public class missilehit : MonoBehaviour {
 
 	    if (JControlledCar.currentlevel==1)
 	    {
-	        foreach (Transform child in GameObject.Find("Arrowshow").transform)
+	        arrowshow = GameObject.Find("Arrowshow").transform;
+	        foreach (Transform child in arrowshow)
 	        {
 	            if (child.name == "arrow-1")
 	            {
@@ -58,7 +60,7 @@ public class missilehit : MonoBehaviour {
             GetComponent<BoxCollider>().size = new Vector3(20, 4, 3);
             if (JControlledCar.currentlevel == 1)
             {
-                foreach (Transform child in GameObject.Find("Arrowshow").transform)
+                foreach (Transform child in arrowshow)
                 {
                     if (child.name == "arrow-1")
                     {
@@ -83,14 +85,15 @@ public class missilehit : MonoBehaviour {
 
 
     /// <summary>
-    /// After 2 seconds, the kill count and hit count are cleared, and iscollider is set back to
-    /// false, so Update can arm the obstacle again.
+    /// After 2 seconds, the kill count and hit count are cleared, the spent collider is removed,
+    /// and iscollider is set back to false, so Update can arm the obstacle again with a new one.
     /// </summary>
     System.Collections.IEnumerator waitforgo() {
         yield return new WaitForSeconds(2);
         JControlledCar.stopvehicle = false;
         JControlledCar.zombieskilled = 0;
         i = 0;
+        Destroy(GetComponent<BoxCollider>());
         iscollider = false;
         if (JControlledCar.currentlevel==1)
         {
@@ -100,7 +103,7 @@ public class missilehit : MonoBehaviour {
 
     System.Collections.IEnumerator waitforwelldon()
     {
-        GameObject.Find("Arrowshow").gameObject.SetActive(false);
+        arrowshow.gameObject.SetActive(false);
         JControlledCar.welldone.gameObject.SetActive(true);
         yield return new WaitForSeconds(3f);
         JControlledCar.welldone.gameObject.SetActive(false);

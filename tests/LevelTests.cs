@@ -43,6 +43,16 @@ public class LevelTests : SceneTest
 		Assert.True(JControlledCar.welldone.activeSelf);
 		Program.Frames(3.1f);
 		Assert.False(JControlledCar.welldone.activeSelf);
+		Program.Kill("zombie");
+		Program.Frames(0.1f);
+		Assert.True(JControlledCar.destoyproceed.activeSelf);
+		Assert.True(Obstacle.GetComponent<BoxCollider>().enabled);
+		Assert.Equal(new Vector3(20, 4, 3), Obstacle.GetComponent<BoxCollider>().size);
+		for (int hit = 1; hit <= 5; hit++)
+			Program.Hit("sphere" + hit + "(Clone)");
+		Assert.False(Obstacle.GetComponent<BoxCollider>().enabled);
+		Program.Frames(2);
+		Assert.True(JControlledCar.welldone.activeSelf);
 	}
 
 	[Fact]
